@@ -4,11 +4,11 @@ using System.Configuration;
 using System.Runtime.CompilerServices;
 using System.Data;
 
-using System.Data.OleDb;
+using Mono.Data.Sqlite;
 
 namespace CivilProt {
     /// <summary>
-    /// Caches the OLE DB column schema so column defaults, lengths and nullability can be looked up
+    /// Caches the column schema so column defaults, lengths and nullability can be looked up
     /// by "table.column", ignoring case.
     /// </summary>
     class DBSchema {
@@ -19,9 +19,9 @@ namespace CivilProt {
         public static void Init() {
             String connStr = ConfigurationManager.AppSettings["dbConnection"] + MyGeneration.dOOdads.BusinessEntity.connSuffix;
 
-            using (OleDbConnection conn = new OleDbConnection(connStr)) {
+            using (SqliteConnection conn = new SqliteConnection(connStr)) {
                 conn.Open();
-                schema = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, null);
+                schema = conn.GetSchema("Columns");
                 // The schema is kept in memory after the connection closes.
                 conn.Close();
             }

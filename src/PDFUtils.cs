@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
-using PdfSharp.Pdf;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 using MyGeneration.dOOdads;
 
 namespace CivilProt
@@ -36,7 +37,7 @@ namespace CivilProt
 		/// </summary>
 		public static bool SaveAllObjects(string pathname, int municipalityId, int[] classList, ProgressDlg progressDlg)
 		{
-            MigraDoc.DocumentObjectModel.Document document = CreateDocument();
+            MigraDocCore.DocumentObjectModel.Document document = CreateDocument();
 
             // Initialize progress bar
             if (progressDlg != null)
@@ -74,9 +75,9 @@ namespace CivilProt
 		}
 
         // Save list of objects
-		public static bool SaveObjects(string pathname, t_civil_protection_objects source, string[] columnNames, ProgressDlg progressDlg)
+		public static bool SaveObjects(string pathname, t_civil_protection_objects source, string[] columnNames = null, ProgressDlg progressDlg = null)
 		{
-            MigraDoc.DocumentObjectModel.Document document = CreateDocument();
+            MigraDocCore.DocumentObjectModel.Document document = CreateDocument();
 
             // Initialize progress bar
             if (progressDlg != null)
@@ -100,7 +101,7 @@ namespace CivilProt
 		/// </summary>
 		public static void SaveRoles(string pathname, join_irole_extra source, string[] columnNames)
 		{
-            MigraDoc.DocumentObjectModel.Document document = CreateDocument();
+            MigraDocCore.DocumentObjectModel.Document document = CreateDocument();
             AddRoles(document, source, columnNames);
             SavePDF(document, pathname);
 		}
@@ -111,9 +112,9 @@ namespace CivilProt
         /// Every document gets one section with the application name centred in the header and the
         /// page number centred in the footer; callers append to LastSection.
         /// </summary>
-        private static MigraDoc.DocumentObjectModel.Document CreateDocument()
+        private static MigraDocCore.DocumentObjectModel.Document CreateDocument()
         {
-            MigraDoc.DocumentObjectModel.Document document = new MigraDoc.DocumentObjectModel.Document();
+            MigraDocCore.DocumentObjectModel.Document document = new MigraDocCore.DocumentObjectModel.Document();
 
             Section section = document.AddSection();
 
@@ -129,11 +130,11 @@ namespace CivilProt
             return document;
         }
 
-        private static void SavePDF(MigraDoc.DocumentObjectModel.Document document, string pathname)
+        private static void SavePDF(MigraDocCore.DocumentObjectModel.Document document, string pathname)
         {
             // The true argument requests Unicode rendering, which lets translated interface text
             // with non-Latin characters come out correctly.
-            PdfDocumentRenderer renderer = new PdfDocumentRenderer(true, PdfFontEmbedding.Default);
+            PdfDocumentRenderer renderer = new PdfDocumentRenderer(true);
             renderer.Document = document;
             renderer.RenderDocument();
             renderer.PdfDocument.Save(pathname);
@@ -143,7 +144,7 @@ namespace CivilProt
         /// Appends one titled block per row from the current cursor position to the end; returns
         /// false only when the user aborts through the progress dialog.
         /// </summary>
-        private static bool AddObjects(MigraDoc.DocumentObjectModel.Document document, 
+        private static bool AddObjects(MigraDocCore.DocumentObjectModel.Document document, 
                                        t_civil_protection_objects source, string[] columnNames,
                                        ProgressDlg progressDlg)
         {
@@ -428,7 +429,7 @@ namespace CivilProt
         /// Appends one titled block per role row with the individual's name first; an empty
         /// collection adds nothing.
         /// </summary>
-        static void AddRoles(MigraDoc.DocumentObjectModel.Document document, join_irole_extra source, string[] columnNames)
+        static void AddRoles(MigraDocCore.DocumentObjectModel.Document document, join_irole_extra source, string[] columnNames)
         {
             // Measure sizes
             Unit totalWidth = (Unit)document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin - 
@@ -503,7 +504,7 @@ namespace CivilProt
 		/// Draws a bordered two-column table of contained objects, name and description, each half
 		/// of the printable width.
 		/// </summary>
-		static void AddContent(MigraDoc.DocumentObjectModel.Document document, t_civil_protection_objects.ChildObject[] childs)
+		static void AddContent(MigraDocCore.DocumentObjectModel.Document document, t_civil_protection_objects.ChildObject[] childs)
 		{
 			// Measure sizes
 			Unit totalWidth = (Unit)document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin -
@@ -596,10 +597,11 @@ namespace CivilProt
         /// Measurement objects are bound to these fonts; changing a font's size changes the
         /// measured widths.
         /// </summary>
-        private static TextMeasurement measSection = new TextMeasurement(fontSection);
-        private static TextMeasurement measTitle = new TextMeasurement(fontTitle);
-        private static TextMeasurement measNormal = new TextMeasurement(fontNormal);
-        private static TextMeasurement measSmall = new TextMeasurement(fontSmall);
+        private static XGraphics measureContext = XGraphics.CreateMeasureContext(new XSize(2000, 2000), XGraphicsUnit.Point, XPageDirection.Downwards);
+        private static TextMeasurement measSection = new TextMeasurement(measureContext, fontSection);
+        private static TextMeasurement measTitle = new TextMeasurement(measureContext, fontTitle);
+        private static TextMeasurement measNormal = new TextMeasurement(measureContext, fontNormal);
+        private static TextMeasurement measSmall = new TextMeasurement(measureContext, fontSmall);
 
         #endregion
     }

@@ -13,6 +13,12 @@ namespace CivilProt
 {
 	internal class PropertyEditor : Panel
 	{
+		// Passed as the lines of a one-line field that only shows a value
+		public enum Flags
+		{
+			ReadOnly = 1
+		}
+
 		enum PropertyType
 		{
 			Integer, 
@@ -542,7 +548,7 @@ namespace CivilProt
 			}
 		}
 		
-		public void LoadProperties(BusinessEntity entity, string[] columnNames)
+		public void LoadProperties(BusinessEntity entity, string[] columnNames = null)
 		{
 			if (entity == null)
 				return;

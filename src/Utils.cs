@@ -74,7 +74,7 @@ namespace CivilProt {
             return path;
         }        
 
-        public static void InfoBox(Control owner, String text, String caption) {
+        public static void InfoBox(Control owner, String text, String caption = null) {
             if (caption == null) {
                 caption = GetAppName();
             }
@@ -83,7 +83,7 @@ namespace CivilProt {
             MessageBoxEx.Show(owner.FindForm(), text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
-        public static void ErrorBox(Control owner, String text, String caption) {
+        public static void ErrorBox(Control owner, String text, String caption = null) {
             if (caption == null)
                 caption = sys_outputs.GetStr("ErrorTitle");
             MessageBoxEx.Show(owner.FindForm(), text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
