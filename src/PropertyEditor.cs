@@ -148,6 +148,8 @@ namespace CivilProt
 			this.Controls.Add(ctrlView);
 			prop.ctrlView = ctrlView;
 			ctrlView.AutoCheck = false;
+			// Mono sizes a check box to its content only when AutoSize is on
+			ctrlView.AutoSize = true;
 
 			return PropertyCreated(prop, ctrlEdit);
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Mono.Data.Sqlite;
 using Xunit;
 
@@ -15,6 +16,10 @@ namespace CivilProt.Tests
 	{
 		public DbFixture()
 		{
+			// Mono's test host gives the base directory without the trailing separator Utils expects
+			AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+			if (!setup.ApplicationBase.EndsWith("/"))
+				setup.ApplicationBase += "/";
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
 			string db = Path.Combine(dir, "inpg_ppc.db");
 			File.Delete(db);

@@ -1,0 +1,28 @@
+// Generated base of t_farm_machines in dOOdads style: the columns that the code uses.
+using System;
+using MyGeneration.dOOdads;
+
+namespace CivilProt
+{
+	public abstract class _t_farm_machines : BusinessEntity
+	{
+		public _t_farm_machines()
+		{
+			QuerySource = "t_farm_machines";
+			MappingName = "t_farm_machines";
+		}
+
+		public class WhereClause
+		{
+			private DynamicQuery query;
+			public WhereClause(DynamicQuery query) { this.query = query; }
+			public WhereParameter Fmc_cpo_id { get { return query.GetWhereParameter("fmc_cpo_id"); } }
+		}
+
+		private WhereClause where;
+		public WhereClause Where
+		{
+			get { if (where == null) where = new WhereClause(Query); return where; }
+		}
+	}
+}

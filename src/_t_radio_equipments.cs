@@ -1,0 +1,28 @@
+// Generated base of t_radio_equipments in dOOdads style: the columns that the code uses.
+using System;
+using MyGeneration.dOOdads;
+
+namespace CivilProt
+{
+	public abstract class _t_radio_equipments : BusinessEntity
+	{
+		public _t_radio_equipments()
+		{
+			QuerySource = "t_radio_equipments";
+			MappingName = "t_radio_equipments";
+		}
+
+		public class WhereClause
+		{
+			private DynamicQuery query;
+			public WhereClause(DynamicQuery query) { this.query = query; }
+			public WhereParameter Req_cpo_id { get { return query.GetWhereParameter("req_cpo_id"); } }
+		}
+
+		private WhereClause where;
+		public WhereClause Where
+		{
+			get { if (where == null) where = new WhereClause(Query); return where; }
+		}
+	}
+}

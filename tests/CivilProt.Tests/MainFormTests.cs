@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MyGeneration.dOOdads;
+using Xunit;
+
+namespace CivilProt.Tests
+{
+	[Collection("db")]
+	public class MainFormTests
+	{
+		// As Program starts it: the splash closes by its own timer, then the window is shown.
+		// DBSchema.Init runs once per program, so the map filled before is emptied first.
+		static MainForm Open()
+		{
+			((Dictionary<string, DataRow>)typeof(DBSchema).GetField("map", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			MainForm form = new MainForm();
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				T found = c as T ?? Find<T>(c);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static TreeNode FindNode(TreeNodeCollection nodes, int classId)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				TreeNode found = (int)node.Tag == classId ? node : FindNode(node.Nodes, classId);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		// A role whose class searches cpo_name, so that its objects are found by name.
+		static sys_roles SearchableRole()
+		{
+			sys_roles role = new sys_roles();
+			role.LoadAll();
+			do
+			{
+				sys_searchable_fields fields = new sys_searchable_fields();
+				fields.Where.Ssf_cpc_id.Value = role.Rls_cpc_id;
+				if (fields.Query.Load())
+					do
+					{
+						if (fields.Ssf_field == "cpo_name")
+							return role;
+					} while (fields.MoveNext());
+			} while (role.MoveNext());
+			throw new Exception("no role of a class that searches cpo_name");
+		}
+
+		static Dictionary<object, object> FirstMunicipality()
+		{
+			sys_municipalities mnc = new sys_municipalities();
+			mnc.LoadAll();
+			Dictionary<object, object> set = new Dictionary<object, object>();
+			set.Add(mnc.Mnc_key, null);
+			return set;
+		}
+
+		static int NewObject(int classId, string name)
+		{
+			t_civil_protection_objects obj = new t_civil_protection_objects();
+			BusinessEntity details;
+			obj.AddNew(classId, out details);
+			obj.Cpo_cpc_id = classId;
+			obj.Cpo_name = name;
+			return obj.CommitNew(FirstMunicipality(), null, null, details);
+		}
+
+		// Runs action until stopped on every open form other than the main window.
+		static Timer Drive(MainForm main, Action<Form> action)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+					if (f != main && f.Visible)
+						action(f);
+			};
+			timer.Start();
+			return timer;
+		}
+
+		[Fact]
+		public void WindowShowsClassTreeAndObjectsOfSelectedClass()
+		{
+			int classId = SearchableRole().Rls_cpc_id;
+			int objectId = NewObject(classId, "Grid object Alpha");
+			using (MainForm form = Open())
+			{
+				ClassTreeControl tree = Find<ClassTreeControl>(form);
+				ObjectDataGridView grid = Find<ObjectDataGridView>(form);
+				tree.SelectedNode = FindNode(tree.Nodes, classId);
+				Application.DoEvents();
+
+				Assert.True(grid.Visible);
+				DataGridViewRow row = null;
+				foreach (DataGridViewRow r in grid.Rows)
+					if ((int)r.Tag == objectId)
+						row = r;
+				Assert.Contains("Grid object Alpha", row.Cells[grid.Columns["cpo_name"].Index].Value.ToString());
+			}
+		}
+
+		[Fact]
+		public void SearchFindsObjectIndividualAndRole()
+		{
+			sys_roles role = SearchableRole();
+			string text = role.Rls_name;
+			int objectId = NewObject(role.Rls_cpc_id, "Search " + text);
+			t_individuals ind = new t_individuals();
+			ind.AddNew();
+			ind.SetColumn("ind_name", "Quintus");
+			ind.SetColumn("ind_lastname", text + " Smith");
+			int individualId = ind.CommitNew(FirstMunicipality());
+			j_individuals_roles irole = new j_individuals_roles();
+			irole.AddNew();
+			irole.SetColumn("jir_cpo_id", objectId);
+			irole.SetColumn("jir_ind_id", individualId);
+			irole.SetColumn("jir_rls_id", role.Rls_key);
+			irole.SetColumn("jir_last_update", DateTime.Now);
+			irole.Save();
+			int iroleId = (int)irole.GetColumn("jir_key");
+
+			using (MainForm form = Open())
+			{
+				ToolbarView toolbar = Find<ToolbarView>(form);
+				toolbar.Controls["textSearch"].Text = text;
+				((Button)toolbar.Controls["buttonSearch"]).PerformClick();
+				ListView list = Find<ListView>(form);
+				Assert.True(list.Visible);
+				Assert.False(Find<ObjectDataGridView>(form).Visible);
+
+				ListViewItem roleItem = null;
+				bool obj = false, individual = false;
+				foreach (ListViewItem item in list.Items)
+				{
+					obj |= item.Tag is SearchEngine.ObjectInfo && ((SearchEngine.ObjectInfo)item.Tag).id == objectId;
+					individual |= item.Tag is SearchEngine.IndividualInfo && ((SearchEngine.IndividualInfo)item.Tag).id == individualId;
+					if (item.Tag is SearchEngine.RoleInfo && ((SearchEngine.RoleInfo)item.Tag).id == iroleId)
+						roleItem = item;
+				}
+				Assert.True(obj);
+				Assert.True(individual);
+				Assert.NotNull(roleItem);
+
+				// The role opens its object (and its editing asks for the password)
+				int opened = -1;
+				Timer timer = Drive(form, f =>
+				{
+					if (f is ObjectDetailsForm)
+						opened = ((ObjectDetailsForm)f).GetObjectId();
+					f.Close();
+				});
+				roleItem.Selected = true;
+				typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+				timer.Stop();
+				Assert.Equal(objectId, opened);
+			}
+		}
+
+		[Fact]
+		public void ReportWritesPdfWithObjectNames()
+		{
+			int classId = SearchableRole().Rls_cpc_id;
+			NewObject(classId, "Report object Omega");
+			string path = Path.Combine(Path.GetTempPath(), "civilprot-report-" + Guid.NewGuid().ToString("N"));
+			using (MainForm form = Open())
+			{
+				// The file dialog gets the path, the error box of a missing PDF viewer is closed
+				Timer timer = Drive(form, f =>
+				{
+					FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+					object dlg = owner == null ? null : owner.GetValue(f);
+					if (dlg is SaveFileDialog)
+					{
+						Control name = (Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+						name.Text = path;
+						((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).PerformClick();
+					}
+					else if (f.Modal)
+						f.Close();
+				});
+				ToolStripMenuItem menuFile = (ToolStripMenuItem)form.MainMenuStrip.Items["menuFile"];
+				menuFile.DropDownItems["menuReport"].PerformClick();
+				timer.Stop();
+			}
+			Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + path + ".pdf\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+			string text = pdftotext.StandardOutput.ReadToEnd();
+			pdftotext.WaitForExit();
+			Assert.Contains("Report object Omega", text);
+		}
+	}
+}
