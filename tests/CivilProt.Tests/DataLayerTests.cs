@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using MyGeneration.dOOdads;
 using Xunit;
+using static CivilProt.Tests.Db;
 
 namespace CivilProt.Tests
 {
@@ -16,63 +16,6 @@ namespace CivilProt.Tests
 	[Collection("db")]
 	public class DataLayerTests
 	{
-		static Dictionary<object, object> Set(params int[] keys)
-		{
-			return keys.ToDictionary(k => (object)k, k => (object)null);
-		}
-
-		// First class that matches, read through the class entity.
-		static int Class(Func<sys_civil_protection_classes, bool> match)
-		{
-			sys_civil_protection_classes cpc = new sys_civil_protection_classes();
-			cpc.LoadAll();
-			do
-			{
-				if (match(cpc))
-					return cpc.Cpc_key;
-			} while (cpc.MoveNext());
-			throw new Exception("no such class");
-		}
-
-		static int ClassOf(string detailsTable)
-		{
-			return Class(c => c.s_Cpc_details_table == detailsTable);
-		}
-
-		static int NewObject(int classId, string name, Dictionary<object, object> municipalities,
-			Action<BusinessEntity> fill = null, Dictionary<object, object> wards = null, Dictionary<object, object> depts = null)
-		{
-			t_civil_protection_objects obj = new t_civil_protection_objects();
-			BusinessEntity details;
-			obj.AddNew(classId, out details);
-			obj.Cpo_cpc_id = classId;
-			obj.Cpo_name = name;
-			if (fill != null)
-				fill(details);
-			return obj.CommitNew(municipalities, wards, depts, details);
-		}
-
-		static int NewIndividual(string name, string lastname, Dictionary<object, object> municipalities)
-		{
-			t_individuals ind = new t_individuals();
-			ind.AddNew();
-			ind.Ind_name = name;
-			ind.Ind_lastname = lastname;
-			ind.Ind_last_update = DateTime.Now;
-			return ind.CommitNew(municipalities);
-		}
-
-		static void AddRole(int objectId, int individualId, int roleId)
-		{
-			j_individuals_roles jir = new j_individuals_roles();
-			jir.AddNew();
-			jir.Jir_cpo_id = objectId;
-			jir.Jir_ind_id = individualId;
-			jir.Jir_rls_id = roleId;
-			jir.Jir_last_update = DateTime.Now;
-			jir.Save();
-		}
-
 		// The loaded rows as sorted "a:b" strings of the given columns.
 		static string[] Rows(BusinessEntity entity, params string[] columns)
 		{
@@ -107,25 +50,12 @@ namespace CivilProt.Tests
 			return Rows(jos, "jos_ssd_id");
 		}
 
-		static string PdfText(string path)
-		{
-			ProcessStartInfo info = new ProcessStartInfo("pdftotext", "\"" + path + "\" -");
-			info.RedirectStandardOutput = true;
-			info.UseShellExecute = false;
-			using (Process p = Process.Start(info))
-			{
-				string text = p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
-				return text;
-			}
-		}
-
 		[Fact]
 		public void ObjectWithDetailsIsCreatedLoadedSavedAndDeletedWithItsLinks()
 		{
 			int hospitalClass = ClassOf("t_hospitals");
 			int id = NewObject(hospitalClass, "Saint Luke", Set(1, 2),
-				d => { d.SetColumn("hsp_address", "Via Roma 1"); d.SetColumn("hsp_beds", 120); },
+				(o, d) => { d.SetColumn("hsp_address", "Via Roma 1"); d.SetColumn("hsp_beds", 120); },
 				new Dictionary<object, object> { { 1, 12 }, { 2, null } });
 			AddRole(id, NewIndividual("Ugo", "Neri", Set(1)), 1);
 
@@ -175,16 +105,16 @@ namespace CivilProt.Tests
 		[Fact]
 		public void ChildObjectsAreListedInTheirContainerAndLoadedWithItsName()
 		{
-			int depotClass = Class(c => c.Cpc_contains_objects && c.s_Cpc_details_table == "" && c.Cpc_cardinality == 0);
+			int depotClass = ClassOf("");
 			int materialClass = ClassOf("t_materials");
 			int phoneClass = ClassOf("t_mobile_phones");
 			int depot = NewObject(depotClass, "Depot North", Set(1));
-			int sand = NewObject(materialClass, "Sandbags", Set(1), d =>
+			int sand = NewObject(materialClass, "Sandbags", Set(1), (o, d) =>
 			{
 				d.SetColumn("mat_description", "500 bags of sand");
 				t_civil_protection_objects.SetLocationId(d, depot);
 			});
-			int phone = NewObject(phoneClass, "Duty phone", Set(1), d => t_civil_protection_objects.SetLocationId(d, depot));
+			int phone = NewObject(phoneClass, "Duty phone", Set(1), (o, d) => t_civil_protection_objects.SetLocationId(d, depot));
 
 			t_civil_protection_objects.ChildObject[] content = t_civil_protection_objects.GetContainedObjects(depot);
 			Assert.Equal(new[] { "Sandbags:500 bags of sand", "Duty phone:" },
@@ -288,12 +218,12 @@ namespace CivilProt.Tests
 		[Fact]
 		public void PdfReportsHoldObjectsContentAndRoleHolders()
 		{
-			int depotClass = Class(c => c.Cpc_contains_objects && c.s_Cpc_details_table == "" && c.Cpc_cardinality == 0);
+			int depotClass = ClassOf("");
 			int materialClass = ClassOf("t_materials");
 			int hospitalClass = ClassOf("t_hospitals");
 			// Municipality 3 only, so that the report holds this test's objects.
 			int depot = NewObject(depotClass, "Depot South", Set(3));
-			NewObject(materialClass, "Tents", Set(3), d =>
+			NewObject(materialClass, "Tents", Set(3), (o, d) =>
 			{
 				d.SetColumn("mat_description", "Family tents");
 				t_civil_protection_objects.SetLocationId(d, depot);

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MyGeneration.dOOdads;
 using Xunit;
+using static CivilProt.Tests.Db;
+using static CivilProt.Tests.Ui;
 
 namespace CivilProt.Tests
 {
@@ -16,49 +17,6 @@ namespace CivilProt.Tests
 	[Collection("db")]
 	public class DialogTests
 	{
-		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-
-		/// <summary>
-		/// Drives the modal boxes the code opens: each step gets the top modal form and returns
-		/// true once it handled it. The password prompt is answered whenever it shows (unless
-		/// Password is false); anything still open after the time limit is cancelled.
-		/// </summary>
-		sealed class Modals : IDisposable
-		{
-			readonly Queue<Func<Form, bool>> steps;
-			readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			readonly DateTime until = DateTime.Now.AddSeconds(30);
-			public bool Password = true;
-
-			public Modals(params Func<Form, bool>[] steps)
-			{
-				this.steps = new Queue<Func<Form, bool>>(steps);
-				timer.Interval = 100;
-				timer.Tick += Tick;
-				timer.Start();
-			}
-
-			void Tick(object sender, EventArgs e)
-			{
-				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-				if (top == null)
-					return;
-				if (DateTime.Now > until)
-					top.DialogResult = DialogResult.Cancel;
-				else if (Password && top.Controls.ContainsKey("textPassword"))
-					Type(top, "textPassword", "civilprot", "buttonOK");
-				else if (steps.Count > 0 && steps.Peek()(top))
-					steps.Dequeue();
-			}
-
-			public int Left { get { return steps.Count; } }
-
-			public void Dispose()
-			{
-				timer.Dispose();
-			}
-		}
-
 		static List<string> messages = new List<string>();
 
 		// Closes a message box with OK and keeps its text.
@@ -70,29 +28,6 @@ namespace CivilProt.Tests
 			messages.Add((string)text.GetValue(box));
 			box.DialogResult = DialogResult.OK;
 			return true;
-		}
-
-		// Clicks later, so a modal box it opens does not block the timer.
-		static bool Click(Form form, Button button)
-		{
-			form.BeginInvoke((Action)button.PerformClick);
-			return true;
-		}
-
-		static bool Click(Form form, string button)
-		{
-			return Click(form, (Button)form.Controls.Find(button, true)[0]);
-		}
-
-		static bool Type(Form form, string box, string text, string button)
-		{
-			form.Controls.Find(box, true)[0].Text = text;
-			return Click(form, button);
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, Any).GetValue(o);
 		}
 
 		static PropertyEditor Editor(Form form)
@@ -116,49 +51,6 @@ namespace CivilProt.Tests
 		static bool Shows(PropertyEditor editor, string text)
 		{
 			return editor.Controls.Cast<Control>().Any(c => c.Visible && c.Text == text);
-		}
-
-		static void WaitFor(Func<bool> done)
-		{
-			DateTime until = DateTime.Now.AddSeconds(30);
-			while (!done())
-			{
-				Assert.True(DateTime.Now < until, "timeout");
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-		}
-
-		static int ClassOf(string detailsTable)
-		{
-			sys_civil_protection_classes cpc = new sys_civil_protection_classes();
-			cpc.LoadAll();
-			do
-			{
-				if (cpc.s_Cpc_details_table == detailsTable && (detailsTable != "" || (cpc.Cpc_contains_objects && cpc.Cpc_cardinality == 0)))
-					return cpc.Cpc_key;
-			} while (cpc.MoveNext());
-			throw new Exception("no class of " + detailsTable);
-		}
-
-		// The object is visible in the first two municipalities.
-		static int NewObject(int classId, string name, Action<t_civil_protection_objects, BusinessEntity> fill)
-		{
-			sys_municipalities mnc = new sys_municipalities();
-			mnc.LoadAll();
-			Dictionary<object, object> set = new Dictionary<object, object>();
-			set.Add(mnc.Mnc_key, null);
-			mnc.MoveNext();
-			set.Add(mnc.Mnc_key, null);
-
-			t_civil_protection_objects obj = new t_civil_protection_objects();
-			BusinessEntity details;
-			obj.AddNew(classId, out details);
-			obj.Cpo_cpc_id = classId;
-			obj.Cpo_name = name;
-			if (fill != null)
-				fill(obj, details);
-			return obj.CommitNew(set, null, null, details);
 		}
 
 		static BusinessEntity Details(int objectId)
@@ -192,7 +84,7 @@ namespace CivilProt.Tests
 			DateTime date = new DateTime(2020, 3, 4);
 			string[] fuels = sys_selection_values.GetSelectionTitles("mvh_fuel");
 			object[] fuelValues = sys_selection_values.GetSelectionValues("mvh_fuel");
-			int id = NewObject(classId, "Van", (o, d) =>
+			int id = NewObject(classId, "Van", Set(Municipality(), Municipality(1)), (o, d) =>
 			{
 				o.Cpo_notes = "Two lines\r\nof notes";
 				d.SetColumn("mvh_plate", "AB123CD");
@@ -266,7 +158,7 @@ namespace CivilProt.Tests
 		{
 			int depotClass = ClassOf("");
 			int materialClass = ClassOf("t_materials");
-			int depotId = NewObject(depotClass, "Depot", null);
+			int depotId = NewObject(depotClass, "Depot", Set(Municipality(), Municipality(1)));
 			ObjectDetailsForm depot = new ObjectDetailsForm(false, -1, depotClass, depotId);
 			List<int> offered = new List<int>();
 			int pickerClass = -1, childId = -1;
@@ -355,7 +247,7 @@ namespace CivilProt.Tests
 		{
 			// Check the first ward and give its beds, refused first as not a number.
 			int hospitalClass = ClassOf("t_hospitals");
-			int hospitalId = NewObject(hospitalClass, "Hospital", null);
+			int hospitalId = NewObject(hospitalClass, "Hospital", Set(Municipality(), Municipality(1)));
 			ObjectDetailsForm form = Open(hospitalClass, hospitalId);
 			ListViewItem ward = Field<ListView>(form, "listEditWards").Items[0];
 			try
@@ -398,7 +290,7 @@ namespace CivilProt.Tests
 
 			// Check the second speciality of an outpatient department.
 			int deptClass = ClassOf("t_outpatient_departments");
-			int deptId = NewObject(deptClass, "Outpatients", null);
+			int deptId = NewObject(deptClass, "Outpatients", Set(Municipality(), Municipality(1)));
 			form = Open(deptClass, deptId);
 			string speciality;
 			try
@@ -434,7 +326,7 @@ namespace CivilProt.Tests
 		{
 			typeof(AdminUtils).GetField("editAllowed", Any).SetValue(null, false);
 			int classId = ClassOf("t_institutions");
-			ObjectDetailsForm form = Open(classId, NewObject(classId, "Town hall", null));
+			ObjectDetailsForm form = Open(classId, NewObject(classId, "Town hall", Set(Municipality(), Municipality(1))));
 			try
 			{
 				Button edit = Field<Button>(form, "buttonMainEdit");

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using MyGeneration.dOOdads;
 using Xunit;
+using static CivilProt.Tests.Db;
+using static CivilProt.Tests.Ui;
 
 namespace CivilProt.Tests
 {
@@ -18,22 +18,11 @@ namespace CivilProt.Tests
 		// DBSchema.Init runs once per program, so the map filled before is emptied first.
 		static MainForm Open()
 		{
-			((Dictionary<string, DataRow>)typeof(DBSchema).GetField("map", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			((Dictionary<string, DataRow>)typeof(DBSchema).GetField("map", Any).GetValue(null)).Clear();
 			MainForm form = new MainForm();
 			form.Show();
 			Application.DoEvents();
 			return form;
-		}
-
-		static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control c in parent.Controls)
-			{
-				T found = c as T ?? Find<T>(c);
-				if (found != null)
-					return found;
-			}
-			return null;
 		}
 
 		static TreeNode FindNode(TreeNodeCollection nodes, int classId)
@@ -66,25 +55,6 @@ namespace CivilProt.Tests
 			throw new Exception("no role of a class that searches cpo_name");
 		}
 
-		static Dictionary<object, object> FirstMunicipality()
-		{
-			sys_municipalities mnc = new sys_municipalities();
-			mnc.LoadAll();
-			Dictionary<object, object> set = new Dictionary<object, object>();
-			set.Add(mnc.Mnc_key, null);
-			return set;
-		}
-
-		static int NewObject(int classId, string name)
-		{
-			t_civil_protection_objects obj = new t_civil_protection_objects();
-			BusinessEntity details;
-			obj.AddNew(classId, out details);
-			obj.Cpo_cpc_id = classId;
-			obj.Cpo_name = name;
-			return obj.CommitNew(FirstMunicipality(), null, null, details);
-		}
-
 		// Runs action until stopped on every open form other than the main window.
 		static Timer Drive(MainForm main, Action<Form> action)
 		{
@@ -104,7 +74,7 @@ namespace CivilProt.Tests
 		public void WindowShowsClassTreeAndObjectsOfSelectedClass()
 		{
 			int classId = SearchableRole().Rls_cpc_id;
-			int objectId = NewObject(classId, "Grid object Alpha");
+			int objectId = NewObject(classId, "Grid object Alpha", Set(Municipality()));
 			using (MainForm form = Open())
 			{
 				ClassTreeControl tree = Find<ClassTreeControl>(form);
@@ -126,20 +96,9 @@ namespace CivilProt.Tests
 		{
 			sys_roles role = SearchableRole();
 			string text = role.Rls_name;
-			int objectId = NewObject(role.Rls_cpc_id, "Search " + text);
-			t_individuals ind = new t_individuals();
-			ind.AddNew();
-			ind.SetColumn("ind_name", "Quintus");
-			ind.SetColumn("ind_lastname", text + " Smith");
-			int individualId = ind.CommitNew(FirstMunicipality());
-			j_individuals_roles irole = new j_individuals_roles();
-			irole.AddNew();
-			irole.SetColumn("jir_cpo_id", objectId);
-			irole.SetColumn("jir_ind_id", individualId);
-			irole.SetColumn("jir_rls_id", role.Rls_key);
-			irole.SetColumn("jir_last_update", DateTime.Now);
-			irole.Save();
-			int iroleId = (int)irole.GetColumn("jir_key");
+			int objectId = NewObject(role.Rls_cpc_id, "Search " + text, Set(Municipality()));
+			int individualId = NewIndividual("Quintus", text + " Smith", Set(Municipality()));
+			int iroleId = AddRole(objectId, individualId, role.Rls_key);
 
 			using (MainForm form = Open())
 			{
@@ -172,7 +131,7 @@ namespace CivilProt.Tests
 					f.Close();
 				});
 				roleItem.Selected = true;
-				typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+				typeof(ListView).GetMethod("OnItemActivate", Any).Invoke(list, new object[] { EventArgs.Empty });
 				timer.Stop();
 				Assert.Equal(objectId, opened);
 			}
@@ -182,20 +141,20 @@ namespace CivilProt.Tests
 		public void ReportWritesPdfWithObjectNames()
 		{
 			int classId = SearchableRole().Rls_cpc_id;
-			NewObject(classId, "Report object Omega");
+			NewObject(classId, "Report object Omega", Set(Municipality()));
 			string path = Path.Combine(Path.GetTempPath(), "civilprot-report-" + Guid.NewGuid().ToString("N"));
 			using (MainForm form = Open())
 			{
 				// The file dialog gets the path, the error box of a missing PDF viewer is closed
 				Timer timer = Drive(form, f =>
 				{
-					FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+					FieldInfo owner = f.GetType().GetField("owner", Any);
 					object dlg = owner == null ? null : owner.GetValue(f);
 					if (dlg is SaveFileDialog)
 					{
-						Control name = (Control)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+						Control name = (Control)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dlg);
 						name.Text = path;
-						((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).PerformClick();
+						((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dlg)).PerformClick();
 					}
 					else if (f.Modal)
 						f.Close();
@@ -204,9 +163,7 @@ namespace CivilProt.Tests
 				menuFile.DropDownItems["menuReport"].PerformClick();
 				timer.Stop();
 			}
-			Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + path + ".pdf\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-			string text = pdftotext.StandardOutput.ReadToEnd();
-			pdftotext.WaitForExit();
+			string text = PdfText(path + ".pdf");
 			Assert.Contains("Report object Omega", text);
 		}
 	}

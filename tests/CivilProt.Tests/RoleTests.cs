@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MyGeneration.dOOdads;
 using Xunit;
+using static CivilProt.Tests.Db;
+using static CivilProt.Tests.Ui;
 
 namespace CivilProt.Tests
 {
@@ -17,61 +17,6 @@ namespace CivilProt.Tests
 	[Collection("db")]
 	public class RoleTests
 	{
-		/// <summary>
-		/// Drives the modal boxes the code opens: each step gets the top modal form and returns
-		/// true once it handled it. The password prompt is answered whenever it shows; anything
-		/// still open after the time limit is cancelled, so no box stays open.
-		/// </summary>
-		sealed class Modals : IDisposable
-		{
-			readonly Queue<Func<Form, bool>> steps;
-			readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			readonly DateTime until = DateTime.Now.AddSeconds(30);
-
-			public Modals(params Func<Form, bool>[] steps)
-			{
-				this.steps = new Queue<Func<Form, bool>>(steps);
-				timer.Interval = 100;
-				timer.Tick += Tick;
-				timer.Start();
-			}
-
-			void Tick(object sender, EventArgs e)
-			{
-				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-				if (top == null)
-					return;
-				if (DateTime.Now > until)
-					top.DialogResult = DialogResult.Cancel;
-				else if (top.Controls.ContainsKey("textPassword"))
-				{
-					top.Controls["textPassword"].Text = "civilprot";
-					Click(top, "buttonOK");
-				}
-				else if (steps.Count > 0 && steps.Peek()(top))
-					steps.Dequeue();
-			}
-
-			public int Left { get { return steps.Count; } }
-
-			public void Dispose()
-			{
-				timer.Dispose();
-			}
-		}
-
-		// Clicks later, so a modal box it opens does not block the timer.
-		static bool Click(Form form, Button button)
-		{
-			form.BeginInvoke((Action)button.PerformClick);
-			return true;
-		}
-
-		static bool Click(Form form, string button)
-		{
-			return Click(form, (Button)form.Controls.Find(button, true)[0]);
-		}
-
 		// Answers the deletion question.
 		static bool Yes(Form box)
 		{
@@ -79,22 +24,6 @@ namespace CivilProt.Tests
 				return false;
 			box.DialogResult = DialogResult.Yes;
 			return true;
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		static void WaitFor(Func<bool> done)
-		{
-			DateTime until = DateTime.Now.AddSeconds(30);
-			while (!done())
-			{
-				Assert.True(DateTime.Now < until, "timeout");
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
 		}
 
 		// True once the form's editor is editing (the form has loaded).
@@ -110,52 +39,6 @@ namespace CivilProt.Tests
 				return false;
 			Field<PropertyEditor>(form, "editor").GetControl(field).Text = text;
 			return true;
-		}
-
-		static int Municipality(int index = 0)
-		{
-			sys_municipalities mnc = new sys_municipalities();
-			mnc.LoadAll();
-			while (index-- > 0)
-				mnc.MoveNext();
-			return mnc.Mnc_key;
-		}
-
-		static int NewIndividual(string name, string lastname, int municipalityId)
-		{
-			t_individuals ind = new t_individuals();
-			ind.AddNew();
-			ind.Ind_name = name;
-			ind.Ind_lastname = lastname;
-			return ind.CommitNew(Set(municipalityId));
-		}
-
-		static void NewRole(int objectId, int individualId, int roleId)
-		{
-			j_individuals_roles jir = new j_individuals_roles();
-			jir.AddNew();
-			jir.Jir_cpo_id = objectId;
-			jir.Jir_ind_id = individualId;
-			jir.Jir_rls_id = roleId;
-			jir.Jir_last_update = DateTime.Now;
-			jir.Save();
-		}
-
-		static Dictionary<object, object> Set(int municipalityId)
-		{
-			Dictionary<object, object> set = new Dictionary<object, object>();
-			set.Add(municipalityId, null);
-			return set;
-		}
-
-		static int NewObject(int classId, int municipalityId)
-		{
-			t_civil_protection_objects obj = new t_civil_protection_objects();
-			BusinessEntity details;
-			obj.AddNew(classId, out details);
-			obj.Cpo_cpc_id = classId;
-			obj.Cpo_name = "Town hall";
-			return obj.CommitNew(Set(municipalityId), null, null, details);
 		}
 
 		static List<DataRowView> Roles()
@@ -186,7 +69,7 @@ namespace CivilProt.Tests
 			int classId = (int)all.First(r => (int)r["rls_cardinality"] == 1
 				&& all.Count(o => o["rls_cpc_id"].Equals(r["rls_cpc_id"])) == 1)["rls_cpc_id"];
 			int mnc = Municipality();
-			int objectId = NewObject(classId, mnc);
+			int objectId = NewObject(classId, "Town hall", Set(mnc));
 
 			ObjectDetailsForm form = new ObjectDetailsForm(false, mnc, classId, objectId);
 			form.Show();
@@ -254,12 +137,12 @@ namespace CivilProt.Tests
 			rls.Query.AddOrderBy("rls_cardinality", WhereParameter.Dir.ASC);
 			rls.Query.Load();
 			int mnc = Municipality();
-			int objectId = NewObject(rls.Rls_cpc_id, mnc);
-			int objectId2 = NewObject(rls.Rls_cpc_id, mnc);
+			int objectId = NewObject(rls.Rls_cpc_id, "Town hall", Set(mnc));
+			int objectId2 = NewObject(rls.Rls_cpc_id, "Town hall", Set(mnc));
 
-			int individualId = NewIndividual("Marco", "Bianchi", mnc);
-			NewRole(objectId, individualId, rls.Rls_key);
-			NewRole(objectId2, individualId, rls.Rls_key);
+			int individualId = NewIndividual("Marco", "Bianchi", Set(mnc));
+			AddRole(objectId, individualId, rls.Rls_key);
+			AddRole(objectId2, individualId, rls.Rls_key);
 
 			RoleDetailsForm form = new RoleDetailsForm(false, mnc, individualId);
 			form.Show();
@@ -281,7 +164,7 @@ namespace CivilProt.Tests
 				// Both roles are listed; the delete link removes one.
 				DataGridView grid = Field<DataGridView>(form, "gridRoles");
 				Assert.Equal(2, grid.Rows.Count);
-				typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+				typeof(DataGridView).GetMethod("OnCellContentClick", Any)
 					.Invoke(grid, new object[] { new DataGridViewCellEventArgs(2, 0) });
 				Assert.Equal(1, grid.Rows.Count);
 				Assert.Equal(1, RoleCount(objectId) + RoleCount(objectId2));
@@ -311,9 +194,9 @@ namespace CivilProt.Tests
 				&& all.Any(o => o["rls_cpc_id"].Equals(r["rls_cpc_id"]) && (int)o["rls_cardinality"] == 0));
 			int classId = (int)once["rls_cpc_id"];
 			int mnc = Municipality();
-			int objectId = NewObject(classId, mnc);
-			NewRole(objectId, NewIndividual("Luca", "Verdi", mnc), (int)once["rls_key"]);
-			NewIndividual("Sara", "Neri", Municipality(1));
+			int objectId = NewObject(classId, "Town hall", Set(mnc));
+			AddRole(objectId, NewIndividual("Luca", "Verdi", Set(mnc)), (int)once["rls_key"]);
+			NewIndividual("Sara", "Neri", Set(Municipality(1)));
 
 			RoleEditForm form = new RoleEditForm(true, mnc, classId, objectId, -1, "Town hall", null);
 			form.Show();
