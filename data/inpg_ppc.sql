@@ -158,9 +158,9 @@ INSERT INTO sys_civil_protection_classes (cpc_key, cpc_parent_id, cpc_name, cpc_
 	(16, 15, 'Emergency areas', 't_emergency_areas', 'ema', FALSE, FALSE, TRUE, TRUE, 0, 1, 'cpo_name ema_area_type ema_address ema_capacity'),
 	(17, 15, 'Helicopter landing areas', 't_helicopter_landing_areas', 'hla', FALSE, FALSE, TRUE, TRUE, 0, 2, 'cpo_name hla_address hla_surface_type hla_night_lighting'),
 	(18, 0, 'Civil protection structures', NULL, '', FALSE, FALSE, FALSE, TRUE, 0, 5, NULL),
-	(19, 18, 'Intermunicipal operations centre', NULL, '', TRUE, FALSE, TRUE, TRUE, 1, 1, NULL),
+	(19, 18, 'Intermunicipal operations centre', NULL, 'ioc', TRUE, FALSE, TRUE, TRUE, 1, 1, NULL),
 	(20, 18, 'Voluntary groups', 't_voluntary_groups', 'vgr', TRUE, FALSE, TRUE, TRUE, 0, 2, 'cpo_name vgr_specialisation vgr_phone vgr_members'),
-	(21, 18, 'Depots', NULL, '', TRUE, FALSE, TRUE, TRUE, 0, 3, NULL),
+	(21, 18, 'Depots', NULL, 'dep', TRUE, FALSE, TRUE, TRUE, 0, 3, NULL),
 	(22, 0, 'Vehicles and machines', NULL, '', FALSE, FALSE, FALSE, TRUE, 0, 6, NULL),
 	(23, 22, 'Motor vehicles', 't_motorvehicles', 'mvh', FALSE, FALSE, TRUE, TRUE, 0, 1, 'cpo_name mvh_plate mvh_model mvh_fuel mvh_seats'),
 	(24, 22, 'Motorcycles', 't_motorcycles', 'mcy', FALSE, FALSE, TRUE, TRUE, 0, 2, 'cpo_name mcy_plate mcy_model'),
@@ -441,6 +441,7 @@ INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('ClassSelectionDlg', 'New
 INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('SelectClass', 'Class of the new object:');
 INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('ObjectSelectionDlg', 'Select location');
 INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('NoObjectSelected', 'Please select an object.');
+INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('NoContainerSelected', 'Please select an object that can hold others (a school, a voluntary group, a depot or the operations centre).');
 INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('EditPasswordDlg', 'Edit password');
 INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('EnterEditPassword', 'Enter the password that allows changes:');
 INSERT INTO sys_outputs (sou_name, sou_output) VALUES ('WrongPassword', 'Wrong password: the data cannot be changed.');

@@ -81,6 +81,12 @@ namespace CivilProt
                 Utils.ErrorBox(this, sys_outputs.GetStr("NoObjectSelected"), null);
                 return;
             }
+            // Only an object of a container class can hold others.
+            if (!sys_civil_protection_classes.IsContainer(treeClasses.GetClass()))
+            {
+                Utils.ErrorBox(this, sys_outputs.GetStr("NoContainerSelected"), null);
+                return;
+            }
             objectId = (int)gridObjects.CurrentRow.Tag;
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.Close();

@@ -25,9 +25,19 @@ namespace CivilProt
             this.Text = title;
         }
 
+        /// <summary>
+        /// Shows the dialog owned by the form, which takes no input until the dialog closes.
+        /// </summary>
         public new void Show()
         {
+            owner.Enabled = false;
             base.Show(owner);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            owner.Enabled = true;
+            base.OnFormClosing(e);
         }
 
         public void SetProgress(int percent)

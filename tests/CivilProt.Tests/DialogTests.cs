@@ -243,6 +243,36 @@ namespace CivilProt.Tests
 		}
 
 		[Fact]
+		public void LocationPickerRefusesAnObjectThatHoldsNothingAndTakesAContainer()
+		{
+			int depotClass = ClassOf("");
+			NewObject(depotClass, "Depot", Set(Municipality()));
+			int hospitalId = NewObject(ClassOf("t_hospitals"), "Hospital", Set(Municipality()));
+			ObjectSelectionDlg dlg = new ObjectSelectionDlg(-1, -1, hospitalId);
+			messages.Clear();
+			using (Modals m = new Modals(
+				f => f == dlg && Field<ObjectDataGridView>(f, "gridObjects").CurrentRow != null && Click(f, "buttonOK"),
+				Ok,
+				// Still open: the depot's class is chosen and taken.
+				f =>
+				{
+					if (f != dlg)
+						return false;
+					ClassTreeControl tree = Field<ClassTreeControl>(f, "treeClasses");
+					tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => (int)n.Tag == depotClass);
+					return Click(f, "buttonOK");
+				}))
+			{
+				Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+				Assert.Equal(0, m.Left);
+			}
+			Assert.Equal(new[] { sys_outputs.GetStr("NoContainerSelected") }, messages.ToArray());
+			t_civil_protection_objects location = new t_civil_protection_objects();
+			Assert.True(location.Load(dlg.ObjectId));
+			Assert.Equal(depotClass, location.Cpo_cpc_id);
+		}
+
+		[Fact]
 		public void HospitalWardsAndOutpatientSpecialitiesAreSavedAndShownAgain()
 		{
 			// Check the first ward and give its beds, refused first as not a number.
