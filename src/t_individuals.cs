@@ -26,24 +26,8 @@ namespace CivilProt
 		/// </summary>
 		public int CommitNew(Dictionary<object, object> municipalitySet)
 		{
-			TransactionMgr mgr = TransactionMgr.ThreadTransactionMgr();
-			try
-			{
-				mgr.BeginTransaction();
-
-				// Must save first so Ind_key holds the generated key for the visibility rows.
-				Save();
-				SaveVisibility(municipalitySet);
-
-				mgr.CommitTransaction();
-			}
-			catch (Exception exc)
-			{
-				mgr.RollbackTransaction();
-				TransactionMgr.ThreadTransactionMgrReset();
-				throw exc;
-			}
-
+			// Save gives Ind_key the generated key before the visibility rows are written.
+			Save(municipalitySet);
 			return Ind_key;
 		}
 
