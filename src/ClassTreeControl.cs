@@ -180,7 +180,9 @@ namespace CivilProt
             try
             {
                 icon = new System.Drawing.Icon(fileName);
+                // The image list keeps its own copy
                 imageList.Images.Add(icon);
+                icon.Dispose();
             }
             catch
             {
@@ -267,6 +269,7 @@ namespace CivilProt
             if (cur.icon != null)
             {
                 imageList.Images.Add(cur.icon);
+                cur.icon.Dispose();
                 // Set the images after Icons.Add, otherwise index is off by 1
                 newTreeNode.ImageIndex = imageList.Images.Count - 1;
                 newTreeNode.SelectedImageIndex = imageList.Images.Count - 1;
@@ -323,7 +326,8 @@ namespace CivilProt
                 }
 
                 // Draw the background of the selected node. 
-                e.Graphics.FillRectangle(new SolidBrush(clrBackround), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(clrBackround))
+                    e.Graphics.FillRectangle(brush, e.Bounds);
 
                 // Draw the node text.
                 Font font = e.Node.NodeFont;

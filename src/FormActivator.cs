@@ -154,6 +154,7 @@ namespace CivilProt
 			  // The loop ends once a form returns data without Reopen set.
 			  reopen = form.GetReturnData();
 			  reopen.SetBounds(form.Bounds);
+			  form.Dispose();
 		  }
 		  while (reopen.Reopen);
     }

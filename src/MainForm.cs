@@ -22,7 +22,7 @@ namespace CivilProt {
 		public MainForm() {
 			DBSchema.Init();
 
-			// The splash picks the municipality and closes itself after SplashTimeMs
+			// The splash picks the municipality: on Go, or after SplashTimeMs when there is only one
 			SplashForm splash = new SplashForm();
 			splash.ShowDialog();
 
@@ -195,6 +195,7 @@ namespace CivilProt {
 				RoleDetailsForm dlg = new RoleDetailsForm(false, municipalityId, ((SearchEngine.IndividualInfo)info).id);
 				dlg.ShowDialog(this);
 				FormActivator.ReopenObjectDetailsForm(dlg.GetReturnData(), this);
+				dlg.Dispose();
 			}
 			else {
 				int iroleId = ((SearchEngine.RoleInfo)info).id;

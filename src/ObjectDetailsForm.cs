@@ -928,9 +928,11 @@ namespace CivilProt {
 				dlg.Beds = Convert.ToInt32(item.SubItems[1].Text);
 			}
 			if (dlg.ShowDialog(this) != DialogResult.OK) {
+				dlg.Dispose();
 				return;
 			}
 			int newBeds = dlg.Beds;
+			dlg.Dispose();
 			// A negative count from the dialog clears the cell, which is stored as null beds.
 			if (newBeds < 0) {
 				item.SubItems[1].Text = "";
@@ -1096,7 +1098,10 @@ namespace CivilProt {
 			if (!tabber.TabPages.Contains(tabRoles)) {
 				tabber.TabPages.Add(tabRoles);
 			}
-			panelRoles.Controls.Clear();
+			// The old rows' controls are freed, not only removed
+			while (panelRoles.Controls.Count > 0) {
+				panelRoles.Controls[0].Dispose();
+			}
 			roles.Clear();
 
 			join_irole_extra iroles = new join_irole_extra();
@@ -1258,9 +1263,11 @@ namespace CivilProt {
 			MunicipalitySelectionDlg dlg = new MunicipalitySelectionDlg();
 			dlg.Value = selectedMunicipalities;
 			if (dlg.ShowDialog(this) != DialogResult.OK) {
+				dlg.Dispose();
 				return;
 			}
 			selectedMunicipalities = dlg.Value;
+			dlg.Dispose();
 			UpdateMunicipalityControls(false);
 			editorMain.UpdateLayout();
 		}
@@ -1269,9 +1276,11 @@ namespace CivilProt {
 			ObjectSelectionDlg dlg = new ObjectSelectionDlg(-1, -1, selectLocationId);
 			dlg.ShowChilds(false);
 			if (dlg.ShowDialog(this) != DialogResult.OK) {
+				dlg.Dispose();
 				return;
 			}
 			selectLocationId = dlg.ObjectId;
+			dlg.Dispose();
 			UpdateLocationControls(false);
 			editorMain.UpdateLayout();
 		}
@@ -1349,6 +1358,7 @@ namespace CivilProt {
 			ret.SetDataChange(true);
 			editorMain.SetEditMode(false);
 			UpdateWardsViewControl();
+			labelObjectName.Text = main.Cpo_name;
 			labelMainLastUpdate.Text = main.Cpo_last_update.ToString();
 
 			InitLocationPage();
@@ -1393,6 +1403,7 @@ namespace CivilProt {
 			RoleDetailsForm dlg = new RoleDetailsForm(false, municipalityId, roleInfo.individualId);
 			dlg.ShowDialog(this.FindForm());
 			FormActivator.ReturnData res = dlg.GetReturnData();
+			dlg.Dispose();
 			// The role dialog asked to reopen something else. Its return data is passed up and
 			// this form closes so that the caller can open it.
 			if (res.Reopen) {
@@ -1431,6 +1442,7 @@ namespace CivilProt {
 				UpdateButtons();
 				panelRoles.Visible = true;
 			}
+			dlg.Dispose();
 		}
 
 		private void buttonRoleNew_Click(object sender, EventArgs e) {
@@ -1441,6 +1453,7 @@ namespace CivilProt {
 			RoleEditForm dlg = new RoleEditForm(true, municipalityId, main.Cpo_cpc_id, objectId, -1, main.Cpo_name, null);
 			dlg.ShowDialog(this.FindForm());
 			int newRoleId = dlg.GetIRoleId();
+			dlg.Dispose();
 			if (newRoleId >= 0) {
 				panelRoles.Visible = false;
 				InitRolePage();

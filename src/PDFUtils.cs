@@ -57,8 +57,7 @@ namespace CivilProt
                 if (col.LoadWithDetailsAndClass(municipalityId, classList[i], -1))
                 {
                     // Each class that loads any rows starts on a fresh page; the first break
-                    // follows the initial empty section, so the report opens with a page holding
-                    // only header and footer.
+                    // stands at the top of the first page, where the renderer passes over it.
                     document.LastSection.AddPageBreak();
 
                     // AddObjects is called with null column names, so every column of the loaded

@@ -487,6 +487,12 @@ namespace CivilProt
 
 		public void Clear()
 		{
+			// The rows' controls are freed, not only removed
+			for (int i = this.Controls.Count - 1; i >= 0; i--)
+			{
+				if (this.Controls[i] != separator && this.Controls[i] != textbox)
+					this.Controls[i].Dispose();
+			}
 			this.Controls.Clear();
 			this.Controls.Add(separator);
 			// The hidden textbox stays in Controls so its Height can serve as the reference row
@@ -900,11 +906,12 @@ namespace CivilProt
 				int ind = proplist.IndexOf(propdict[name]);
 				Property prev = proplist[ind];
 
-				// remove controls from panel
-				this.Controls.Remove(prev.ctrlEdit);
-				this.Controls.Remove(prev.labelTitle);
-				this.Controls.Remove(prev.ctrlView);
-				this.Controls.Remove(prev.button);
+				// remove controls from panel and free them
+				foreach (Control ctrl in new Control[] { prev.ctrlEdit, prev.labelTitle, prev.ctrlView, prev.button })
+				{
+					if (ctrl != null)
+						ctrl.Dispose();
+				}
 
 				propdict[name] = prop;
 				proplist[ind] = prop;

@@ -426,9 +426,13 @@ namespace CivilProt
             MunicipalitySelectionDlg dlg = new MunicipalitySelectionDlg();
             dlg.Value = selectedMunicipalities;
             if( dlg.ShowDialog( this ) != DialogResult.OK )
+            {
+                dlg.Dispose();
                 return;
+            }
 
             selectedMunicipalities = dlg.Value;
+            dlg.Dispose();
             UpdateMunicipalityControls( false );
             editor.UpdateLayout();
         }

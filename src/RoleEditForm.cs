@@ -247,6 +247,7 @@ namespace CivilProt
             RoleDetailsForm dlg = new RoleDetailsForm(true, municipalityId, -1);
             dlg.ShowDialog(this);
             int individualId = dlg.GetIndividualId();
+            dlg.Dispose();
             if (individualId < 0)
                 return;
 

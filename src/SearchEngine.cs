@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
+using System.Runtime.ExceptionServices;
 
 namespace CivilProt
 {
@@ -50,6 +51,7 @@ namespace CivilProt
     bool inIndividuals = true;
     bool inRoles = true;
     bool onlyContainers = false;
+    ExceptionDispatchInfo error;
 
     /// <summary>
     /// Worker body. steps is one per loaded class plus one each for individuals and roles. percents
@@ -156,7 +158,7 @@ namespace CivilProt
                     else
                     {
                       // A configured field missing from the loaded columns throws on the worker
-                      // thread, and there is no handler for it here.
+                      // thread; SearchInternal throws it again on the calling thread.
                       throw new Exception("Search field " + field + " for class " + classes.Cpc_name + " not found");
                     }
                   }
@@ -350,6 +352,7 @@ namespace CivilProt
       msg = "";
       percents = 0;
       abort = false;
+      error = null;
       progressDlg = null;
       WaitCursor waitCursor = null;
 
@@ -361,7 +364,8 @@ namespace CivilProt
       {
         waitCursor = new WaitCursor(owner);
       }
-      Thread thread = new Thread(new ThreadStart(this.ThreadProc));
+      // An exception would end the whole program on the worker, so it is kept for this thread.
+      Thread thread = new Thread(delegate() { try { ThreadProc(); } catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); } });
       thread.Start();
 
       // Polls every 100 ms. Progress is copied under the lock, messages are pumped so the dialog
@@ -403,6 +407,10 @@ namespace CivilProt
       if (null != waitCursor)
       {
         waitCursor.Dispose();
+      }
+      if (null != error)
+      {
+        error.Throw();
       }
     }
 

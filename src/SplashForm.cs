@@ -26,7 +26,7 @@ namespace CivilProt
         throw new Exception("There are no municipalities in the database");
       }
       // With a single municipality the picker is hidden, and the timer closes the form with that
-      // entry selected.
+      // entry selected; with several the form waits for Go.
       bool	onlyOne = (1 == comboMunicipality.Items.Count);
       if (onlyOne)
       {
@@ -36,10 +36,10 @@ namespace CivilProt
       }
       comboMunicipality.SelectedIndex = 0;
 
-      // The handler is attached after Start. It still receives the first tick, because ticks
+      // The handler is attached after Enabled. It still receives the first tick, because ticks
       // arrive through the message loop.
       Clock.Interval = sys_config.GetSplashTimeMs();
-      Clock.Start();
+      Clock.Enabled = onlyOne;
       Clock.Tick += new EventHandler(Timer_Tick);
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
+using System.Linq;
 
 namespace CivilProt {
     /// <summary>
@@ -212,9 +213,8 @@ namespace CivilProt {
         }
 
         public static void LocalizeMenu(MenuStrip menu) {
-			// The foreach casts every top-level item to ToolStripMenuItem, so a separator or other
-			// item type throws.
-			foreach ( ToolStripMenuItem item in menu.Items ) {
+			// Separators and other item types have nothing to translate and are skipped.
+			foreach ( ToolStripMenuItem item in menu.Items.OfType<ToolStripMenuItem>() ) {
 				LocalizeMenu( item );
 			}
 		}
@@ -228,8 +228,8 @@ namespace CivilProt {
 					if (str != null) item.Text = str;
 				}
 			}
-			// The same cast applies to drop-down items.
-			foreach (ToolStripMenuItem child in item.DropDownItems)
+			// The same applies to drop-down items.
+			foreach (ToolStripMenuItem child in item.DropDownItems.OfType<ToolStripMenuItem>())
 				Utils.LocalizeMenu( child );
 		}
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using MyGeneration.dOOdads;
 using Xunit;
 using static CivilProt.Tests.Db;
@@ -278,6 +279,15 @@ namespace CivilProt.Tests
 
 			Assert.Equal(new Size(25, 2), sys_control_size.GetSize("MAT_DESCRIPTION"));
 			Assert.Equal(new Size(0, 0), sys_control_size.GetSize("no_such_column"));
+
+			// Menus are translated past their separators.
+			MenuStrip menu = new MenuStrip();
+			ToolStripMenuItem file = new ToolStripMenuItem("@MenuFile");
+			file.DropDownItems.AddRange(new ToolStripItem[] { new ToolStripSeparator(), new ToolStripMenuItem("@MenuExit") });
+			menu.Items.AddRange(new ToolStripItem[] { new ToolStripSeparator(), file });
+			Utils.LocalizeMenu(menu);
+			Assert.Equal(sys_outputs.GetStr("MenuFile"), file.Text);
+			Assert.Equal(sys_outputs.GetStr("MenuExit"), file.DropDownItems[1].Text);
 		}
 	}
 }

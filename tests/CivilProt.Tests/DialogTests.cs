@@ -151,6 +151,17 @@ namespace CivilProt.Tests
 			{
 				form.Close();
 			}
+
+			// A row added again, and then Clear, free the controls they drop.
+			PropertyEditor rows = new PropertyEditor();
+			rows.AddString("name", "Name", "Van", 10, 0);
+			Control first = rows.GetControl("name");
+			rows.AddString("name", "Name", "Truck", 10, 0);
+			Control second = rows.GetControl("name");
+			Assert.True(first.IsDisposed && !second.IsDisposed);
+			rows.Clear();
+			Assert.True(second.IsDisposed);
+			rows.Dispose();
 		}
 
 		[Fact]

@@ -14,12 +14,31 @@ namespace CivilProt.Tests
 	[Collection("db")]
 	public class MainFormTests
 	{
-		// As Program starts it: the splash closes by its own timer, then the window is shown.
-		// DBSchema.Init runs once per program, so the map filled before is emptied first.
+		// As Program starts it: the splash, still up after its time with several municipalities,
+		// takes the first one on Go, then the window is shown with it. DBSchema.Init runs once per
+		// program, so the map filled before is emptied first.
 		static MainForm Open()
 		{
 			((Dictionary<string, DataRow>)typeof(DBSchema).GetField("map", Any).GetValue(null)).Clear();
+			bool waited = false;
+			Timer go = new Timer();
+			go.Interval = sys_config.GetSplashTimeMs() + 500;
+			go.Tick += delegate
+			{
+				go.Stop();
+				SplashForm splash = Application.OpenForms.OfType<SplashForm>().SingleOrDefault();
+				waited = splash != null;
+				if (waited)
+				{
+					sys_municipalities.Set(Field<ComboBox>(splash, "comboMunicipality"), Municipality());
+					Click(splash, "buttonGo");
+				}
+			};
+			go.Start();
 			MainForm form = new MainForm();
+			go.Dispose();
+			Assert.True(waited);
+			Assert.Equal(Municipality(), Find<ToolbarView>(form).GetMunicipality());
 			form.Show();
 			Application.DoEvents();
 			return form;
@@ -134,6 +153,23 @@ namespace CivilProt.Tests
 				typeof(ListView).GetMethod("OnItemActivate", Any).Invoke(list, new object[] { EventArgs.Empty });
 				timer.Stop();
 				Assert.Equal(objectId, opened);
+
+				// A searchable field the class lacks fails the search on this thread, not the program
+				sys_searchable_fields missing = new sys_searchable_fields();
+				missing.AddNew();
+				missing.SetColumn("ssf_cpc_id", role.Rls_cpc_id);
+				missing.SetColumn("ssf_field", "no_such_field");
+				missing.Save();
+				try
+				{
+					Exception e = Assert.Throws<Exception>(() => new SearchEngine().SearchAll(form, -1, "no match at all"));
+					Assert.Contains("no_such_field", e.Message);
+				}
+				finally
+				{
+					missing.MarkAsDeleted();
+					missing.Save();
+				}
 			}
 		}
 
