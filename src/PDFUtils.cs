@@ -152,7 +152,7 @@ namespace CivilProt
                 return true;
 
             // Measure sizes
-            Unit totalWidth = (Unit)document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin -
+            Unit totalWidth = document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin -
                               document.DefaultPageSetup.RightMargin;
             // With no column list, every column of the table is considered, still filtered below
             // by prefix and system-column checks.
@@ -173,7 +173,7 @@ namespace CivilProt
                 {
                     // Percentage is computed before x is incremented, so it shows progress through
                     // the rows already finished; with x at 3 of y 12 this gives 25.
-                    int progress = (int)(progressDlg.x * 100 / progressDlg.y);
+                    int progress = progressDlg.x * 100 / progressDlg.y;
                     string message = String.Format(sys_outputs.GetStr("Exporting"),
                                                    sys_civil_protection_classes.GetClassName(cpcId));
 
@@ -228,9 +228,9 @@ namespace CivilProt
                 // KeepTogether together with KeepWith on each row keeps a row's table unsplit
                 // across pages where it fits.
                 table.KeepTogether = true;
-                Column column = table.AddColumn((Unit)labWidth);
+                Column column = table.AddColumn(labWidth);
                 column.Format.Alignment = ParagraphAlignment.Right;
-                column = table.AddColumn((Unit)(totalWidth - labWidth));
+                column = table.AddColumn(totalWidth - labWidth);
 
                 // Add municipalities list property
                 string text = "";
@@ -431,7 +431,7 @@ namespace CivilProt
         static void AddRoles(MigraDocCore.DocumentObjectModel.Document document, join_irole_extra source, string[] columnNames)
         {
             // Measure sizes
-            Unit totalWidth = (Unit)document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin - 
+            Unit totalWidth = document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin - 
                               document.DefaultPageSetup.RightMargin;
             if (columnNames == null)
             {
@@ -471,9 +471,9 @@ namespace CivilProt
                 // Define a table
                 Table table = new Table();
                 table.KeepTogether = true;
-                Column column = table.AddColumn((Unit)labWidth);
+                Column column = table.AddColumn(labWidth);
                 column.Format.Alignment = ParagraphAlignment.Right;
-                column = table.AddColumn((Unit)(totalWidth - labWidth));
+                column = table.AddColumn(totalWidth - labWidth);
 
                 // Add Individual
                 AddProperty(table, sys_outputs.GetStr("RoleIndividualName") + ":", source.Ind_name + " " + source.Ind_lastname, false);
@@ -506,16 +506,16 @@ namespace CivilProt
 		static void AddContent(MigraDocCore.DocumentObjectModel.Document document, t_civil_protection_objects.ChildObject[] childs)
 		{
 			// Measure sizes
-			Unit totalWidth = (Unit)document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin -
+			Unit totalWidth = document.DefaultPageSetup.PageWidth - document.DefaultPageSetup.LeftMargin -
 							  document.DefaultPageSetup.RightMargin;
 
 			// Define a table
 			Table table = new Table();
 			table.KeepTogether = true;
-			table.Borders.Width = (Unit) 0.75;
-			Column column = table.AddColumn((Unit)(totalWidth / 2));
+			table.Borders.Width = 0.75;
+			Column column = table.AddColumn(totalWidth / 2);
 			column.Format.Alignment = ParagraphAlignment.Center;
-			column = table.AddColumn((Unit)(totalWidth / 2));
+			column = table.AddColumn(totalWidth / 2);
 
 			// Header
 			Row row = table.AddRow();
@@ -525,14 +525,14 @@ namespace CivilProt
 				row.KeepWith = 1;
 
 			Cell cell = row.Cells[0];
-			cell.Format.SpaceBefore = (Unit)5;
-			cell.Format.SpaceAfter = (Unit)5;
+			cell.Format.SpaceBefore = 5;
+			cell.Format.SpaceAfter = 5;
 			Paragraph cp = cell.AddParagraph(sys_outputs.GetStr("ContentName"));
 			cp.Format.Font = fontNormal.Clone();
 			cp.Format.Font.Color = new Color((uint)Utils.GetPropertyNameColor().ToArgb());
 			cell = row.Cells[1];
-			cell.Format.SpaceBefore = (Unit)5;
-			cell.Format.SpaceAfter = (Unit)5;
+			cell.Format.SpaceBefore = 5;
+			cell.Format.SpaceAfter = 5;
 			cell.Format.Alignment = ParagraphAlignment.Center;
 			cp = cell.AddParagraph(sys_outputs.GetStr("ContentDescription")); ;
 			cp.Format.Font = fontNormal.Clone();
@@ -587,10 +587,10 @@ namespace CivilProt
 
         #region Data
 
-        private static Font fontSection = new Font("Verdana", (Unit)14);
-        private static Font fontTitle = new Font("Verdana", (Unit)12);
-        private static Font fontNormal = new Font("Verdana", (Unit)10);
-        private static Font fontSmall = new Font("Verdana", (Unit)7);
+        private static Font fontSection = new Font("Verdana", 14);
+        private static Font fontTitle = new Font("Verdana", 12);
+        private static Font fontNormal = new Font("Verdana", 10);
+        private static Font fontSmall = new Font("Verdana", 7);
 
         /// <summary>
         /// Measurement objects are bound to these fonts; changing a font's size changes the

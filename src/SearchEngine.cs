@@ -124,7 +124,7 @@ namespace CivilProt
             lock (this)
             {
               GenSearchMsg(classes.Cpc_name);
-              percents = (int)((step * 100) / steps);
+              percents = step * 100 / steps;
               // abort is checked only between classes, so cancelling takes effect once the current
               // class is finished.
               if (abort)
@@ -198,7 +198,7 @@ namespace CivilProt
           lock (this)
           {
             GenSearchMsg(sys_outputs.GetStr("SearchInIndividuals"));
-            percents = (int)((step * 100) / steps);
+            percents = step * 100 / steps;
             if (abort)
             {
               return;
@@ -290,7 +290,7 @@ namespace CivilProt
           lock (this)
           {
             GenSearchMsg(sys_outputs.GetStr("SearchInRoles"));
-            percents = (int)((step * 100) / steps);
+            percents = step * 100 / steps;
             if (abort)
             {
               return;

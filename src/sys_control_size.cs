@@ -42,7 +42,7 @@ namespace CivilProt
           do
           {
             // Names that differ only in case collide here and throw.
-            cache.Add(query.Csz_name.ToLower(), new System.Drawing.Size((int)query.Csz_width, (int)query.Csz_height));
+            cache.Add(query.Csz_name.ToLower(), new System.Drawing.Size(query.Csz_width, query.Csz_height));
           }
           while (query.MoveNext());
         }
