@@ -224,7 +224,7 @@ namespace CivilProt
 		            sys_outputs.GetStr( "Municipality" ),
 		            checkedMunicipalities,
 		            10,
-		            1 );
+		            (int)PropertyEditor.Flags.ReadOnly );
 
 	            TextBox tb = editor.GetControl( municipalityPropertyName ) as TextBox;
 	            tb.ReadOnly = true;

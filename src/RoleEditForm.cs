@@ -75,7 +75,7 @@ namespace CivilProt
         /// </summary>
         private void AddReadOnly(string name, string title, string value)
         {
-            editor.AddString(name, title, value, 0, 1);
+            editor.AddString(name, title, value, 0, (int)PropertyEditor.Flags.ReadOnly);
             (editor.GetControl(name) as TextBox).ReadOnly = true;
         }
 
