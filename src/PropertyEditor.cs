@@ -377,9 +377,9 @@ namespace CivilProt
 					}
 					break;
 				case PropertyType.String:
-					string text1 = (prop.ctrlEdit as TextBox).Text.Trim();
-					if (text1.Length > 0)
-						value = text1;
+					string trimmedText = (prop.ctrlEdit as TextBox).Text.Trim();
+					if (trimmedText.Length > 0)
+						value = trimmedText;
 					else if (!allowNull)
 					{
 						error = String.Format(sys_outputs.GetStr("ValueExpected"), prop.labelTitle.Text);

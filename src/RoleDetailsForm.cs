@@ -89,21 +89,21 @@ namespace CivilProt
 
             tabber.Visible = false; // so that changing size doesn't cause flicker
 
-            int seenHeight = 0, seenWidth = 0;
+            int extraHeight = 0, extraWidth = 0;
 
             if( prefSize.Height > editor.Height )
             {
-                seenHeight = prefSize.Height - editor.Height;
-                height = height + seenHeight;
+                extraHeight = prefSize.Height - editor.Height;
+                height = height + extraHeight;
             }
 
             if( prefSize.Width > editor.Width )
             {
-                seenWidth = prefSize.Width - editor.Width;
-                width = width + seenWidth;
+                extraWidth = prefSize.Width - editor.Width;
+                width = width + extraWidth;
             }
 
-            if( seenWidth > 0 || seenHeight > 0 )
+            if( extraWidth > 0 || extraHeight > 0 )
             {
                 Rectangle bounds = Utils.FitToScreen( this, new Rectangle( 0, 0, width, height ) );
 
@@ -115,16 +115,16 @@ namespace CivilProt
             // controls only by the growth it really got.
             if( this.Bounds.Height > oldBounds.Height )
             {
-                int stretchScroll = this.Bounds.Height - oldBounds.Height;
+                int stretchHeight = this.Bounds.Height - oldBounds.Height;
 
-                tabber.Height += stretchScroll;
-                editor.Height += stretchScroll;
+                tabber.Height += stretchHeight;
+                editor.Height += stretchHeight;
 
-                buttonCancel.Top += stretchScroll;
-                buttonEdit.Top += stretchScroll;
-                buttonSave.Top += stretchScroll;
-                buttonCancelEdit.Top += stretchScroll;
-                gridRoles.Height += stretchScroll;
+                buttonCancel.Top += stretchHeight;
+                buttonEdit.Top += stretchHeight;
+                buttonSave.Top += stretchHeight;
+                buttonCancelEdit.Top += stretchHeight;
+                gridRoles.Height += stretchHeight;
             }
 
             if( this.Bounds.Width > oldBounds.Width )

@@ -451,7 +451,7 @@ namespace CivilProt
 			string prefix, string where, string suffix, bool joinDetails, bool joinClass)
 		{
 			string detailsTable = null;
-			string prefix2 = null; // prefix within details table
+			string detailsPrefix = null;
 			bool isChild = false;
 
 			if (joinDetails)
@@ -473,7 +473,7 @@ namespace CivilProt
 				}
 
 				detailsTable = sys_civil_protection_classes.GetDetailsTable(classId);
-				prefix2 = sys_civil_protection_classes.GetDetailsPrefix(classId);
+				detailsPrefix = sys_civil_protection_classes.GetDetailsPrefix(classId);
 				isChild = sys_civil_protection_classes.IsChild(classId);
 				// Classes without a details table fall back to a plain object query.
 				if (detailsTable.Length == 0)
@@ -530,14 +530,14 @@ namespace CivilProt
 				query.Append(" INNER JOIN ");
 				query.Append(detailsTable);
 				query.Append(" AS d ON o.cpo_key = d.");
-				query.Append(prefix2);
+				query.Append(detailsPrefix);
 				query.Append("_cpo_id");
 				// Child objects join their container so its name comes back as container_name.
 				if (isChild)
 				{
 					if (count++ > 0) query.Append(")");
 					query.Append(" INNER JOIN t_civil_protection_objects AS o2 ON o2.cpo_key = d.");
-					query.Append(prefix2);
+					query.Append(detailsPrefix);
 					query.Append("_location_id");
 				}
 			}
