@@ -176,8 +176,7 @@ namespace CivilProt
                         selectedMunicipalities.Add( municipalityId, null );
                     else // no selection from caller: new data are visible in all municipalities
                     {
-                        sys_municipalities municipalities = new sys_municipalities {
-                        };
+                        sys_municipalities municipalities = new sys_municipalities();
                         // dOOdads Load returns false on no rows, so the do/while body never runs
                         // on an empty table.
                         if( municipalities.Query.Load() ) do

@@ -66,13 +66,11 @@ namespace CivilProt {
         public static string GetWithAppDir(string filename) {  
 			// BaseDirectory ends with a separator, so filename is relative to the application
 			// folder, e.g. "config.xml" becomes "<appdir>config.xml".
-			String path = AppDomain.CurrentDomain.BaseDirectory + filename;
-            return path;
+			return AppDomain.CurrentDomain.BaseDirectory + filename;
         }
 
         public static string GetResourceDir() {
-            String path = AppDomain.CurrentDomain.BaseDirectory + "resources\\";
-            return path;
+            return AppDomain.CurrentDomain.BaseDirectory + "resources\\";
         }        
 
         public static void InfoBox(Control owner, String text, String caption = null) {

@@ -680,8 +680,7 @@ namespace CivilProt
             {
                 throw new Exception("Unknown details table: " + detailsTableName);
             }
-            BusinessEntity entity = (BusinessEntity)Activator.CreateInstance(detailsType);
-            return entity;
+            return (BusinessEntity)Activator.CreateInstance(detailsType);
         }
 
 		/// <summary>
