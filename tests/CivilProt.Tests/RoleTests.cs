@@ -85,7 +85,8 @@ namespace CivilProt.Tests
 				using (Modals m = new Modals(
 					f => f is RoleEditForm && Fill(f, "jir_phone", "0471 000") && Click(f, Field<PropertyEditor>(f, "editor").ShowButton("IndividualId", null)),
 					f => f is RoleDetailsForm && Fill(f, "ind_name", "Anna") && Fill(f, "ind_lastname", "Rossi") && Click(f, "buttonSave"),
-					f => f is RoleEditForm && Click(f, "buttonOK")))
+					// Once the new individual is chosen, not while the details box is still closing.
+					f => f is RoleEditForm && Field<PropertyEditor>(f, "editor").GetMemoryValue("IndividualId") != null && Click(f, "buttonOK")))
 				{
 					buttonNew.PerformClick();
 					Assert.Equal(0, m.Left);
